@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -103,6 +104,8 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         public Component GetComponent(Type type)
         {
