@@ -145,6 +145,10 @@ public static class Host
             float z = ship.transform.eulerAngles.z;
             s.AppendLine("ship: position " + (Vector2)ship.transform.position + " facing " + (z % 90 == 0 ? facing[(int)z / 90] : F(z)) + " evolution " + ship.GetComponent<PlayerController>().evolution);
         }
+        GameObject camera = GameObject.FindGameObjectWithTag("MainCamera");
+        if (camera) s.AppendLine("camera: position " + (Vector2)camera.transform.position);
+        foreach (BlackoutEnterScene fade in All<BlackoutEnterScene>()) s.AppendLine("fade " + fade.name + ": alpha " + F(fade.GetComponent<Image>().color.a));
+        s.AppendLine("controls shown:" + string.Concat(Engine.objects.Where(o => o.activeInHierarchy && (o.GetComponent<Joystick>() != null || o.GetComponent<DPadController>() != null || o.GetComponent<FireButton>() != null)).Select(o => " " + o.name)));
         foreach (HeartsController hearts in All<HeartsController>()) s.AppendLine("hearts shown: " + hearts.hearts.Count(h => h && h.activeInHierarchy));
         GameObject expBar = GameObject.FindGameObjectWithTag("ExpBar");
         if (expBar) s.AppendLine("exp bar: " + F(expBar.GetComponent<Image>().fillAmount));

@@ -108,6 +108,8 @@ public static class Scenes
         follow.joystick = joystick;
         follow.dPad = dPad;
         follow.offsetLerpSpeed = 0.1f;
+        follow.offsetX = 0.7f;
+        follow.offsetY = 0.7f;
         return player;
     }
 
@@ -147,7 +149,7 @@ public static class Scenes
         optionsExit.normalColor = normal;
 
         var mute = Item("MusicMute", 9, null).AddComponent<BGMVolumeTrigger>();
-        mute.check = Make("MusicCheck", parent: mute.transform);
+        mute.check = Label(Make("MusicCheck", parent: mute.transform), "✓").gameObject;
         mute.hitColor = hit;
         mute.normalColor = normal;
         Make("MusicSlider").AddComponent<Slider>().gameObject.AddComponent<BGMOptionsSlider>();
