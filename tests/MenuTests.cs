@@ -41,7 +41,7 @@ public class MenuTests
         Game.Run("right 20\nd 10");
         Assert.Equal(3, ship.position.x, 3);
         Assert.Equal(270f, ship.eulerAngles.z);
-        Assert.True(camera.position.x > ship.position.x);
+        Assert.InRange(camera.position.x - ship.position.x, 0.1f, 3.5f);
         Game.Run("wait 200");
         Assert.Equal(3, camera.position.x, 1);
         Game.Run("send DPad UpButton\nwait 10\nsend DPad UpButtonOff\nwait");
@@ -135,6 +135,7 @@ public class MenuTests
         Game.Start(0, prefs);
         Game.Run("wait 2");
         Assert.Equal("joystick", Game.Find<Text>("ControlsText").text);
+        Assert.NotNull(Engine.Find("Joystick"));
         Assert.Null(Engine.Find("DPad"));
         Game.Run(Toggle);
         Assert.Equal(" d-pad", Game.Find<Text>("ControlsText").text);
