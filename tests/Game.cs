@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -5,10 +6,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Starts a scene of the example with its own preferences file, and runs commands as standard input would.
+// Unless a test starts the leaderboard stand-in, the leaderboard's requests go to a closed local port.
 public static class Game
 {
     public static void Start(int scene, string prefs = null)
     {
+        if (Environment.GetEnvironmentVariable("http_proxy") == null) Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
         PlayerPrefs.path = prefs ?? Path.GetTempFileName();
         Host.Begin(scene);
     }
