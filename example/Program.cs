@@ -130,6 +130,8 @@ public static class Host
         }
     }
 
+    static string Tint(Color c) { return c.r == 1 && c.g == 1 && c.b == 1 ? "" : " color " + c; }
+
     static string F(float value) { return value.ToString("0.00", CultureInfo.InvariantCulture); }
 
     public static string Show()
@@ -143,11 +145,16 @@ public static class Host
         {
             string[] facing = { "up", "left", "down", "right" };
             float z = ship.transform.eulerAngles.z;
-            s.AppendLine("ship: position " + (Vector2)ship.transform.position + " facing " + (z % 90 == 0 ? facing[(int)z / 90] : F(z)) + " evolution " + ship.GetComponent<PlayerController>().evolution);
+            PlayerController player = ship.GetComponent<PlayerController>();
+            s.AppendLine("ship: position " + (Vector2)ship.transform.position + " facing " + (z % 90 == 0 ? facing[(int)z / 90] : F(z)) + " evolution " + player.evolution + (player.shield.activeInHierarchy ? " shield shown" : ""));
         }
         foreach (HeartsController hearts in All<HeartsController>()) s.AppendLine("hearts shown: " + hearts.hearts.Count(h => h && h.activeInHierarchy));
         GameObject expBar = GameObject.FindGameObjectWithTag("ExpBar");
         if (expBar) s.AppendLine("exp bar: " + F(expBar.GetComponent<Image>().fillAmount));
+        GameObject blackout = GameObject.FindGameObjectWithTag("Blackout");
+        if (blackout) s.AppendLine("blackout: " + F(blackout.GetComponent<Image>().color.a));
+        foreach (PlayTrigger play in All<PlayTrigger>()) s.AppendLine("play blackout: " + F(play.blackout.color.a));
+        foreach (CameraShake shake in All<CameraShake>()) s.AppendLine("camera shake: " + F(shake.shakeDuration));
         foreach (Text text in All<Text>())
         {
             if (text.enabled && text.gameObject.activeInHierarchy && text.text != "") s.AppendLine("text " + text.name + ": \"" + text.text + "\"");
@@ -160,13 +167,18 @@ public static class Host
         if (music) s.AppendLine("music: track " + music.trackNumber + " playing " + music.bgm[music.trackNumber].isPlaying + " paused " + music.paused + " volumes " + string.Join(" ", music.bgm.Select(b => F(b.volume))));
         MainSFXControllerScript sound = MainSFXControllerScript.sFXSingleton;
         if (sound) s.AppendLine("sound volume: " + F(sound.audioClips[0].volume));
+        if (sound) s.AppendLine("sounds playing:" + string.Concat(Enumerable.Range(0, sound.audioClips.Length).Where(i => sound.audioClips[i].isPlaying).Select(i => " " + i)));
         foreach (Slider slider in All<Slider>()) s.AppendLine("slider " + slider.name + ": " + F(slider.value));
         foreach (CheckLowestHighscoreForLeaderboard lowest in All<CheckLowestHighscoreForLeaderboard>()) s.AppendLine("lowest listed score: " + lowest.lowestHighscore);
         var active = Engine.objects.Where(o => o.activeInHierarchy && o.tag != "Untagged");
         s.AppendLine("objects by tag:" + string.Concat(active.GroupBy(o => o.tag).OrderBy(g => g.Key).Select(g => " " + g.Key + " " + g.Count())));
         Vector3 from = ship ? ship.transform.position : Vector3.zero;
         var enemies = active.Where(o => o.tag == "Enemy").OrderBy(o => (o.transform.position - from).magnitude).Take(5);
-        s.AppendLine("nearest enemies:" + string.Concat(enemies.Select(e => " " + e.name + " " + (Vector2)e.transform.position)));
+        s.AppendLine("nearest enemies:" + string.Concat(enemies.Select(e => " " + e.name + " " + (Vector2)e.transform.position + Tint(e.GetComponent<SpriteRenderer>().color))));
+        s.AppendLine("heart packs:" + string.Concat(active.Where(o => o.tag == "HeartPack").Select(o => " " + (Vector2)o.transform.position)));
+        var orbiting = All<MonoBehaviour>().Where(m => (m is PlayerHelperBot || m is RevolveAroundCenterPoint) && m.gameObject.activeInHierarchy);
+        s.AppendLine("orbiting:" + string.Concat(orbiting.Select(m => " " + m.name + " " + (Vector2)m.transform.position)));
+        foreach (LaserHelperBot shot in All<LaserHelperBot>()) s.AppendLine("bot shot: " + (Vector2)shot.transform.position + " facing " + F(shot.transform.eulerAngles.z) + " velocity " + shot.GetComponent<Rigidbody2D>().velocity);
         s.AppendLine("preferences:" + string.Concat(PlayerPrefs.All.OrderBy(p => p.Key).Select(p => " " + p.Key + "=" + p.Value)));
         return s.ToString();
     }

@@ -41,7 +41,7 @@ public static class Scenes
 
     static GameObject Effect(string name)
     {
-        var go = Make(name);
+        var go = Make(name, name);
         go.AddComponent<DestroyOverTime>().timeToDestroy = 1;
         return Engine.Prefab(go);
     }
@@ -270,7 +270,7 @@ public static class Scenes
 
         var game = Make("GameController", "GameController").AddComponent<GameController>();
         game.health = 3;
-        game.expToLvl_ = new float[] { 10, 25, 45, 70, 100, 135, 175, 220 };
+        game.expToLvl_ = new float[] { 4, 8, 12, 16, 24, 32, 48, 64 };
         var botLaser = Make("BotLaser", "Laser");
         botLaser.AddComponent<Rigidbody2D>();
         Circle(botLaser, 0.2f);
@@ -286,6 +286,7 @@ public static class Scenes
             helper.rateOfFire = 0.3f;
             helper.axis = Vector3.forward;
             helper.laserSpeed = 3;
+            helper.radiusSpeed = 10;
             bot.SetActive(false);
         }
         game.helperBot1 = bots[0];
@@ -317,15 +318,15 @@ public static class Scenes
 
         var ground = Make("Ground").AddComponent<PerlinNoise>();
         ground.gameObject.AddComponent<Renderer>();
-        ground.tree = Engine.Prefab(Make("Tree"));
-        ground.tree2 = Engine.Prefab(Make("Tree2"));
-        ground.cactus = Engine.Prefab(Make("Cactus"));
+        ground.tree = Engine.Prefab(Make("Tree", "Tree"));
+        ground.tree2 = Engine.Prefab(Make("Tree2", "Tree"));
+        ground.cactus = Engine.Prefab(Make("Cactus", "Cactus"));
         ground.enemy1 = Enemy("Chaser", 2, 5, 1, null, null, 0);
         ground.enemy2 = Enemy("Turret", 3, 8, 1, shot, null, 0);
         ground.enemy3 = Enemy("BigSquare", 6, 15, 2, shot, null, 2);
         ground.enemy4 = Enemy("Whipper", 4, 12, 1, shot, whip, 1);
 
-        var portal = Make("Portal");
+        var portal = Make("Portal", "Portal");
         Circle(portal, 1);
         portal.AddComponent<PlayerEnterPortal>();
         Engine.Prefab(portal);
@@ -333,18 +334,18 @@ public static class Scenes
         bosses.boss = new GameObject[8];
         for (int i = 0; i < 8; i++)
         {
-            bosses.boss[i] = Enemy("Boss" + i, 10 + 5 * i, 40, 3, shot, i >= 4 ? whip : null, i % 3);
+            bosses.boss[i] = Enemy("Boss" + i, 10 + 5 * i, 40, 3, shot, i % 4 == 0 ? whip : null, 2 - i % 3);
             bosses.boss[i].GetComponent<EnemyController>().itemDrop = portal;
         }
         bosses.bossNoPortal = new GameObject[6];
         for (int i = 0; i < 6; i++) bosses.bossNoPortal[i] = Enemy("Guard" + i, 8 + 2 * i, 20, 2, shot, i >= 3 ? whip : null, i % 3);
         bosses.bossStartTransforms = new[]
         {
-            Make("BossStart1", x: 40, y: -20).transform, Make("BossStart2", x: -50, y: 40).transform, Make("BossStart3", x: 60, y: 60).transform
+            Make("BossStart1", y: 24).transform, Make("BossStart2", x: 24).transform, Make("BossStart3", x: -20, y: -20).transform
         };
 
         var packs = Make("HealthPlacer").AddComponent<PlaceHealthPacks>();
-        packs.heartPack = Make("HeartPack");
+        packs.heartPack = Make("HeartPack", "HeartPack");
         Circle(packs.heartPack, 0.5f);
         packs.heartPack.AddComponent<HeartPackPickup>().healthValue = 1;
         Engine.Prefab(packs.heartPack);
