@@ -309,7 +309,10 @@ public static class Scenes
         for (int i = 0; i < 9; i++) hearts.hearts[i] = Make("Heart" + (i + 1), parent: hearts.transform);
         Make("ExpBar", "ExpBar").AddComponent<Image>();
         Label(Make("Message", "Message"), "Evolved!").enabled = false;
-        Ship();
+        var player = Ship();
+        var controls = Make("ControlSwitch").AddComponent<JoystickDPadSwitch>();
+        controls.joystick = player.joystick.gameObject;
+        controls.dPad = player.dPad.gameObject;
 
         var shot = Projectile("Shot");
         var colors = shot.AddComponent<EnemyProjectile>();
