@@ -40,12 +40,6 @@ namespace UnityEngine
             go.transform.root.gameObject.kept = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            Transform t = ((original as GameObject) ?? (original as Component).gameObject).transform;
-            return Instantiate(original, t.position, t.rotation);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = (original as GameObject) ?? (original as Component).gameObject;
