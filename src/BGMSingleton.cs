@@ -11,6 +11,7 @@ public class BGMSingleton : MonoBehaviour
 
     public int trackNumber;
     public bool paused;
+    float[] volumes;
 
 
     private void Start()
@@ -55,9 +56,18 @@ public class BGMSingleton : MonoBehaviour
             }
         }
 
-        // Pausing zeroes every source; unpausing only restores bgm[0] to 0.4.
+        // Pausing keeps each source's volume and zeroes it; unpausing gives the volumes back and
+        // holds bgm[0] at 0.4.
         if (paused)
         {
+            if (volumes == null)
+            {
+                volumes = new float[bgm.Length];
+                for (int i = 0; i < bgm.Length; i++)
+                {
+                    volumes[i] = bgm[i].volume;
+                }
+            }
             foreach(AudioSource bg in bgm)
             {
                 bg.volume = 0;
@@ -65,6 +75,14 @@ public class BGMSingleton : MonoBehaviour
         }
         else
         {
+            if (volumes != null)
+            {
+                for (int i = 0; i < bgm.Length; i++)
+                {
+                    bgm[i].volume = volumes[i];
+                }
+                volumes = null;
+            }
             bgm[0].volume = 0.4f;
         }
     }

@@ -73,8 +73,11 @@ public class EnemyAI : MonoBehaviour
                 //After that duration is finished. Will reset all charge. Acts like dash.
                 if (attackCharge <= 0)
                 {
-                    // This sound is played on every frame of the dash.
-                    MainSFXControllerScript.sFXSingleton.audioClips[5].Play();
+                    // The sound is started again only once it has finished.
+                    if (!MainSFXControllerScript.sFXSingleton.audioClips[5].isPlaying)
+                    {
+                        MainSFXControllerScript.sFXSingleton.audioClips[5].Play();
+                    }
                     attackDuration -= Time.deltaTime;
                     if (attackDuration <= 0)
                     {
@@ -102,8 +105,8 @@ public class EnemyAI : MonoBehaviour
     //Moves enemy towards player's position, simple if statements.
     void MoveEnemy(Collider2D col, float speed)
     {
-        // Each check overwrites the position from this object's own position, so only the vertical
-        // step takes effect; equal coordinates count as down or left.
+        // This range trigger moves with enemyTrans, so the vertical step starts from the horizontal
+        // one; equal coordinates count as down or left.
         if (col.transform.position.x - transform.position.x > 0)
         {
             enemyTrans.transform.position = new Vector3(transform.position.x + speed, transform.position.y, 0);

@@ -80,8 +80,11 @@ public class EnemyAIShoot : MonoBehaviour
                 //After that duration is finished. Will reset all charge. Acts like dash.
                 if (attackCharge <= 0)
                 {
-                    // The attack sound is played every frame of the attack window.
-                    MainSFXControllerScript.sFXSingleton.audioClips[5].Play();
+                    // The attack sound is started again only once it has finished.
+                    if (!MainSFXControllerScript.sFXSingleton.audioClips[5].isPlaying)
+                    {
+                        MainSFXControllerScript.sFXSingleton.audioClips[5].Play();
+                    }
                     attackDuration -= Time.deltaTime;
                     if (attackDuration <= 0)
                     {                    
@@ -146,8 +149,8 @@ public class EnemyAIShoot : MonoBehaviour
     void MoveEnemy(Collider2D col, float speed)
     {
 
-        // Later checks overwrite earlier ones from this object's position, so the vertical move
-        // always wins.
+        // This range trigger moves with enemyTrans, so the vertical move starts from the horizontal
+        // one.
         if (col.transform.position.x - transform.position.x > 0)
         {
             enemyTrans.transform.position = new Vector3(transform.position.x + speed, transform.position.y, 0);

@@ -61,7 +61,7 @@ public class EnemyController : MonoBehaviour
             hitTimer = timerHolder;
 
             //If health is zero kill enemy. Play sound, and drop item if exists. 
-            if (health <= 0)
+            if (health == 0)
             {
                 MainSFXControllerScript.sFXSingleton.audioClips[3].Play();
 
@@ -75,8 +75,6 @@ public class EnemyController : MonoBehaviour
                 //Instantiates Particle Killing
                 Instantiate(particleExplosion, transform.position, Quaternion.identity);
 
-                // itemDropped stops a second drop if another laser hits in the same frame before
-                // the destroy takes effect.
                 if (itemDrop && !itemDropped)
                 {
                     Instantiate(itemDrop, transform.position, Quaternion.identity);

@@ -19,11 +19,14 @@ public class HeartPackPickup : MonoBehaviour {
         if(other.tag == "Player")
         {
             MainSFXControllerScript.sFXSingleton.audioClips[9].Play();
-            // Health below 9 still gains the full value, so health can exceed 9; the pack is
-            // destroyed either way.
+            // Health is raised to at most 9; the pack is destroyed either way.
             if (gameController.health < 9)
             {
                 gameController.health += healthValue;
+                if (gameController.health > 9)
+                {
+                    gameController.health = 9;
+                }
 
                 hearts.UpdateHeartsController();
             }

@@ -80,30 +80,30 @@ public class PerlinNoise : MonoBehaviour {
                     GameObject name = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
  //rare
-                if (gameController.stage >=3 && color.grayscale == 0.78f)
+                if (gameController.stage >=3 && color.grayscale > 0.78f && color.grayscale < 0.79f)
                 {
                     GameObject name = Instantiate(enemy1, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
  //odds
-                if (gameController.stage >= 4 && color.grayscale == 0.85f)
+                if (gameController.stage >= 4 && color.grayscale > 0.85f && color.grayscale < 0.86f)
                 {
                     GameObject name = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
 //more odds
-                if (gameController.stage >= 5 && color.grayscale == 0.8f)
+                if (gameController.stage >= 5 && color.grayscale > 0.8f && color.grayscale < 0.81f)
                 {
                     GameObject name = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
 
                 // Several enemies are stacked on one cell at these stages.
-                if (gameController.stage >= 6 && color.grayscale == 0.9f)
+                if (gameController.stage >= 6 && color.grayscale > 0.9f && color.grayscale < 0.91f)
                 {
                     GameObject name = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                     GameObject name3 = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                     GameObject name2 = Instantiate(enemy4, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
 
-                if (gameController.stage >= 7 && color.grayscale == 0.5f)
+                if (gameController.stage >= 7 && color.grayscale > 0.5f && color.grayscale < 0.51f)
                 {
                     GameObject name = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                     GameObject name3 = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
@@ -111,7 +111,7 @@ public class PerlinNoise : MonoBehaviour {
                     GameObject name5 = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
 
-                if (gameController.stage >= 10 && color.grayscale == 0.2f)
+                if (gameController.stage >= 10 && color.grayscale > 0.2f && color.grayscale < 0.21f)
                 {
                     GameObject name = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                     GameObject name3 = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);

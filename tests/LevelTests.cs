@@ -45,6 +45,12 @@ public class LevelTests
 
     static bool OnGrid(GameObject o) { return (o.transform.position.x + 128) % 8 == 0 && (o.transform.position.y + 128) % 8 == 0; }
 
+    static float Gray(GameObject o)
+    {
+        var ground = Game.Find<PerlinNoise>("Ground");
+        return new Color(1, 1, 1).grayscale * Mathf.PerlinNoise((o.transform.position.x + 128) / 256 * 20 + ground.offsetX, (o.transform.position.y + 128) / 256 * 20 + ground.offsetY);
+    }
+
     [Fact]
     public void LaserIntoPlayFadesInAndLoadsLevelAfterTimer()
     {
@@ -64,8 +70,7 @@ public class LevelTests
     {
         Game.Start(1);
         Game.Run("seed 6\nwait 1");
-        var ground = Game.Find<PerlinNoise>("Ground");
-        Func<GameObject, float> gray = o => new Color(1, 1, 1).grayscale * Mathf.PerlinNoise((o.transform.position.x + 128) / 256 * 20 + ground.offsetX, (o.transform.position.y + 128) / 256 * 20 + ground.offsetY);
+        Func<GameObject, float> gray = Gray;
         var chasers = Named("Chaser(Clone)");
         Assert.NotEmpty(chasers);
         Assert.All(chasers, c => Assert.True(OnGrid(c) && gray(c) > 0.45f && gray(c) < 0.49f));
@@ -85,6 +90,7 @@ public class LevelTests
         Game.Run("seed 6\nwait 1");
         Assert.NotEmpty(Named("Turret(Clone)"));
         Assert.NotEmpty(Named("BigSquare(Clone)"));
+        Assert.Contains(Named("Chaser(Clone)"), c => Gray(c) > 0.78f && Gray(c) < 0.79f);
         var guards = Named("Guard0(Clone)");
         Assert.Equal(2, guards.Count);
         Vector2 start = guards[0].transform.position;
@@ -197,6 +203,8 @@ public class LevelTests
         Game.Run("wait 1");
         Assert.Equal(1, Gc.currentLvl);
         Assert.True(Game.Find<Text>("Message").enabled);
+        Assert.Equal(1, bgm[4].volume);
+        Game.Run("send BGM ChangePause\nwait 1\nsend BGM ChangePause\nwait 1");
         Assert.Equal(1, bgm[4].volume);
         Gc.exp = 14;
         Game.Run("wait 60");
