@@ -70,11 +70,10 @@ public class LevelTests
     {
         Game.Start(1);
         Game.Run("seed 6\nwait 1");
-        Func<GameObject, float> gray = Gray;
         var chasers = Named("Chaser(Clone)");
         Assert.NotEmpty(chasers);
-        Assert.All(chasers, c => Assert.True(OnGrid(c) && gray(c) > 0.45f && gray(c) < 0.49f));
-        Assert.All(Named("Tree(Clone)"), t => Assert.True(OnGrid(t) && gray(t) > 0.1f && gray(t) < 0.2f));
+        Assert.All(chasers, c => Assert.True(OnGrid(c) && Gray(c) > 0.45f && Gray(c) < 0.49f));
+        Assert.All(Named("Tree(Clone)"), t => Assert.True(OnGrid(t) && Gray(t) > 0.1f && Gray(t) < 0.2f));
         Assert.Empty(Named("Turret(Clone)"));
         var starts = Host.All<PlaceBoss>().First().bossStartTransforms.Select(t => (Vector2)t.position);
         Assert.Contains((Vector2)Named("Boss0(Clone)").Single().transform.position, starts);
