@@ -53,73 +53,73 @@ public class PerlinNoise : MonoBehaviour {
                 {
                    // Positions are shifted by half the size so the grid is centred on the origin,
                    // e.g. x 0..248 maps to -128..120.
-                   GameObject name = Instantiate(tree, new Vector3( x - width/2, y - height/2 , 0), Quaternion.identity);
+                   Instantiate(tree, new Vector3( x - width/2, y - height/2 , 0), Quaternion.identity);
                 }
                 if (color.grayscale > 0.58 && color.grayscale < 0.6)
                 {
-                    GameObject name = Instantiate(tree2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(tree2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
                 if (color.grayscale < 0.05)
                 {
-                    GameObject name = Instantiate(cactus, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(cactus, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
  //ground enemy
                 if (color.grayscale > 0.45f && color.grayscale < 0.49f)
                 {
-                    GameObject name = Instantiate(enemy1, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy1, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
 
                 //cute turret
                 if (gameController.stage >=1 && color.grayscale > 0.35f && color.grayscale < 0.36f)
                 {
-                    GameObject name = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
  //big square
                 if (gameController.stage >=2 && color.grayscale > 0.4f && color.grayscale < 0.41f)
                 {
-                    GameObject name = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
  //rare
                 if (gameController.stage >=3 && color.grayscale > 0.78f && color.grayscale < 0.79f)
                 {
-                    GameObject name = Instantiate(enemy1, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy1, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
  //odds
                 if (gameController.stage >= 4 && color.grayscale > 0.85f && color.grayscale < 0.86f)
                 {
-                    GameObject name = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
 //more odds
                 if (gameController.stage >= 5 && color.grayscale > 0.8f && color.grayscale < 0.81f)
                 {
-                    GameObject name = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
 
                 // Several enemies are stacked on one cell at these stages.
                 if (gameController.stage >= 6 && color.grayscale > 0.9f && color.grayscale < 0.91f)
                 {
-                    GameObject name = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name3 = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name2 = Instantiate(enemy4, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy4, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
 
                 if (gameController.stage >= 7 && color.grayscale > 0.5f && color.grayscale < 0.51f)
                 {
-                    GameObject name = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name3 = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name2 = Instantiate(enemy4, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name5 = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy4, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
 
                 if (gameController.stage >= 10 && color.grayscale > 0.2f && color.grayscale < 0.21f)
                 {
-                    GameObject name = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name3 = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name2 = Instantiate(enemy4, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name5 = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name6 = Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name7 = Instantiate(enemy4, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
-                    GameObject name8 = Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy4, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy3, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy4, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
+                    Instantiate(enemy2, new Vector3(x - width / 2, y - height / 2, 0), Quaternion.identity);
                 }
             }
         }
