@@ -81,7 +81,7 @@ public class PlayerHelperBot : MonoBehaviour {
 
 	void ShootLaserBot()
 	{
-		GameObject laser = (GameObject)Instantiate(laserBot, transform.position, transform.rotation);
+		GameObject laser = Instantiate(laserBot, transform.position, transform.rotation);
 		// currVel points against the movement, so negating it sends the shot the way the player
 		// moves or last moved.
 		laser.GetComponent<Rigidbody2D>().velocity = -playerController.currVel * laserSpeed;
