@@ -19,9 +19,9 @@ public class MainSFXVolumeTrigger : MonoBehaviour {
         buttonImage = GetComponent<Image>();
 
         // Restores the saved volume, with full volume (1) as the default.
-        foreach (AudioSource variable in mainSFX.audioClips)
+        foreach (AudioSource audioSource in mainSFX.audioClips)
         {
-            variable.volume = PlayerPrefs.GetFloat("SFXVolume", 1f);
+            audioSource.volume = PlayerPrefs.GetFloat("SFXVolume", 1f);
         }
     }
 
@@ -34,18 +34,18 @@ public class MainSFXVolumeTrigger : MonoBehaviour {
 
             if (!volumeUp) 
             {
-                foreach (AudioSource variable in mainSFX.audioClips)
+                foreach (AudioSource audioSource in mainSFX.audioClips)
                 {
                     // AudioSource clamps volume to 0..1, so repeated hits stop at the limits.
-                    variable.volume -= 0.1f;
+                    audioSource.volume -= 0.1f;
                 }
 
             }
             else
             {
-                foreach (AudioSource variable in mainSFX.audioClips)
+                foreach (AudioSource audioSource in mainSFX.audioClips)
                 {
-                    variable.volume += 0.1f;
+                    audioSource.volume += 0.1f;
                 }
 
             }
